@@ -15,7 +15,7 @@ public class EnemyBase : MonoBehaviour
     protected float             currentIndexScale;
 
     protected EnemyHPBar        enemyHPBar;
-    protected Player            enemyController2D;
+    protected EnemyController2D enemyController2D;
     protected EnemyController2D enm2D;
     protected string            animationName;
 
@@ -46,7 +46,7 @@ public class EnemyBase : MonoBehaviour
         meshRederer = GetComponent<MeshRenderer>();
         currentIndexScale = enemyTrans.localScale.y;
         enemyHPBar = GetComponent<EnemyHPBar>();
-        enemyController2D = GetComponent<Player>();
+        enemyController2D = GetComponent<EnemyController2D>();
         enm2D = GetComponent<EnemyController2D>();
     }
 

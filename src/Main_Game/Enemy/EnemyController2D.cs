@@ -20,6 +20,12 @@ public class EnemyController2D : MonoBehaviour
     private float               currentSpeedWalk;
     private bool                isJumping;
 
+    // -1 while it walks left, 1 right, 0 still
+    public float direction
+    {
+        get { return !IsWalk ? 0f : left ? -1f : right ? 1f : 0f; }
+    }
+
 
     void Start()
     {

@@ -1,0 +1,129 @@
+// The start: plays the engine's part. Loads LoadingScene, runs the frames and takes typed commands.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Host
+{
+    public const float Frame = 1f / 30;
+    private static bool running;
+
+    public static void Main()
+    {
+        Start();
+        string line;
+        while (running && (line = Console.ReadLine()) != null)
+        {
+            string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0)
+                continue;
+            if (w[0] == "wait" && w.Length == 2)
+                Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+            else if (w[0] == "click" && w.Length >= 3)
+                Click(w[1], w[2], w.Length > 3 ? w[3] : null);
+            else if (w[0] == "key" && w.Length == 2)
+                Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+            else if (w[0] == "show")
+                Show(w.Length > 1 ? w[1] : null);
+            else
+                Console.WriteLine("commands: wait SECONDS | click OBJECT METHOD [ARG] | key NAME | show [OBJECT]");
+        }
+    }
+
+    // the engine starts at LoadingScene
+    public static void Start()
+    {
+        Scenes.Register();
+        running = true;
+        Load("LoadingScene");
+    }
+
+    public static void Load(string scene)
+    {
+        Application.LoadLevel(scene);
+        Step();
+    }
+
+    private static void Step()
+    {
+        running = running && Application.RunFrame(Frame);
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = Mathf.RoundToInt(seconds / Frame); i > 0 && running; i--)
+            Step();
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Input.Press(key);
+        Step();
+    }
+
+    // an active object by name, or one the scene builder made
+    public static GameObject Find(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        if (go == null)
+            Scenes.Built.TryGetValue(name, out go);
+        return go;
+    }
+
+    // calls the method on the object's scripts as a button, a trigger or a tracker would, then runs a frame
+    public static void Click(string name, string method, string arg = null)
+    {
+        GameObject go = Find(name);
+        foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.gameObject == go))
+        {
+            MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+            if (m == null)
+                continue;
+            try
+            {
+                m.Invoke(mb, arg == null ? null : new[] { Arg(m.GetParameters()[0].ParameterType, arg) });
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.WriteLine("Exception in " + name + "." + method + ": " + e.InnerException.Message);
+            }
+        }
+        Step();
+    }
+
+    // a number, a word, or the named object's component of the parameter's type
+    private static object Arg(Type type, string arg)
+    {
+        if (typeof(Component).IsAssignableFrom(type))
+            return Object.FindObjectsOfType<Component>().FirstOrDefault(c => c.name == arg && type.IsInstanceOfType(c));
+        if (type.IsEnum)
+            return Enum.Parse(type, arg);
+        return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+    }
+
+    public static void Show(string name)
+    {
+        if (name != null)
+        {
+            GameObject go = Find(name);
+            if (go == null)
+                Console.WriteLine(name + ": none");
+            else
+                Console.WriteLine(name + ": active " + go.activeSelf + ", position " + go.transform.position
+                    + ", rotation " + go.transform.eulerAngles + ", scale " + go.transform.localScale);
+            return;
+        }
+        Console.WriteLine("Scene: " + Scenes.Current);
+        foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
+            Console.WriteLine("  " + label.name + ": " + label.text);
+        foreach (UISprite sprite in Object.FindObjectsOfType<UISprite>())
+            Console.WriteLine("  " + sprite.name + ": " + sprite.spriteName);
+        foreach (tk2dTextMesh mesh in Object.FindObjectsOfType<tk2dTextMesh>())
+            Console.WriteLine("  " + mesh.name + ": " + mesh.text);
+        Console.WriteLine("Saved: " + string.Join(", ", PlayerPrefs.Saved.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value)));
+    }
+}

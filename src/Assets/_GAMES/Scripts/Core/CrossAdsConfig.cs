@@ -1,0 +1,6 @@
+// What the cross promotion config allows
+public class CrossAdsConfig
+{
+	public bool googlePlus;
+	public bool interShow;
+}

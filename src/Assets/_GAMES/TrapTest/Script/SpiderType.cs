@@ -1,0 +1,5 @@
+public enum SpiderType
+{
+	Move,
+	DetectMove
+}

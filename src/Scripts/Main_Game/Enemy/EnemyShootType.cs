@@ -1,0 +1,8 @@
+public enum EnemyShootType
+{
+    ShootNone,
+    ShootStraight,
+    ShootCannon,
+    ShootFollow,
+    Fighting
+}
