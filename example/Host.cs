@@ -49,12 +49,12 @@ public static class Host
 
     private static void Step()
     {
-        running = running && Application.RunFrame(Frame);
+        running = Application.RunFrame(Frame);
     }
 
     public static void Wait(float seconds)
     {
-        for (int i = Mathf.RoundToInt(seconds / Frame); i > 0 && running; i--)
+        for (int i = Mathf.RoundToInt(seconds / Frame); i > 0; i--)
             Step();
     }
 

@@ -105,7 +105,7 @@ public static class Scenes
     private static void Leaderboards()
     {
         GPSManager gps = Add<GPSManager>("GPSManager");
-        gps.IsActive = true;
+        gps.IsActive = gps.IsAuthenticate = true;
         gps.LeaderBoards = new List<string> { "leaderboard_level", "leaderboard_highest_score" };
     }
 
