@@ -77,12 +77,14 @@ public static class Host
     public static void Click(string name, string method, string arg = null)
     {
         GameObject go = Find(name);
+        bool called = false;
         foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.gameObject == go))
         {
             MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null)
                 continue;
+            called = true;
             try
             {
                 m.Invoke(mb, arg == null ? null : new[] { Arg(m.GetParameters()[0].ParameterType, arg) });
@@ -92,6 +94,8 @@ public static class Host
                 Console.WriteLine("Exception in " + name + "." + method + ": " + e.InnerException.Message);
             }
         }
+        if (!called)
+            Console.WriteLine("nothing to click: " + name + " " + method + " on an active object");
         Step();
     }
 
