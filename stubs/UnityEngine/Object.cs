@@ -277,8 +277,7 @@ namespace UnityEngine
         {
             for (Type t = target.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.Name != "gameObject" && f.Name != "coroutines")
-                        f.SetValue(target, Map(f.GetValue(target), map));
+                    f.SetValue(target, Map(f.GetValue(target), map));
         }
 
         private static object Map(object value, Dictionary<object, object> map)
