@@ -23,13 +23,13 @@ public static class Host
             if (w[0] == "wait" && w.Length == 2)
                 Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
             else if (w[0] == "click" && w.Length >= 3)
-                Click(w[1], w[2], w.Length > 3 ? w[3] : null);
+                Click(w[1], w[2], w.Skip(3).ToArray());
             else if (w[0] == "key" && w.Length == 2)
                 Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
             else if (w[0] == "show")
                 Show(w.Length > 1 ? w[1] : null);
             else
-                Console.WriteLine("commands: wait SECONDS | click OBJECT METHOD [ARG] | key NAME | show [OBJECT]");
+                Console.WriteLine("commands: wait SECONDS | click OBJECT METHOD [ARG...] | key NAME | show [OBJECT]");
         }
     }
 
@@ -74,20 +74,20 @@ public static class Host
     }
 
     // calls the method on the object's scripts as a button, a trigger or a tracker would, then runs a frame
-    public static void Click(string name, string method, string arg = null)
+    public static void Click(string name, string method, params string[] args)
     {
         GameObject go = Find(name);
         bool called = false;
         foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.gameObject == go))
         {
             MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null)
                 continue;
             called = true;
             try
             {
-                m.Invoke(mb, arg == null ? null : new[] { Arg(m.GetParameters()[0].ParameterType, arg) });
+                m.Invoke(mb, m.GetParameters().Select((p, i) => Arg(p.ParameterType, args[i])).ToArray());
             }
             catch (TargetInvocationException e)
             {
@@ -99,9 +99,11 @@ public static class Host
         Step();
     }
 
-    // a number, a word, or the named object's component of the parameter's type
+    // a number, a word, or the named object's component of the parameter's type; a callback can't be typed
     private static object Arg(Type type, string arg)
     {
+        if (typeof(Delegate).IsAssignableFrom(type))
+            return null;
         if (typeof(Component).IsAssignableFrom(type))
             return Object.FindObjectsOfType<Component>().FirstOrDefault(c => c.name == arg && type.IsInstanceOfType(c));
         if (type.IsEnum)

@@ -11,6 +11,7 @@ public static class Scenes
 {
     public const int GroundLayer = 8;
     public const int PlayerLayer = 9;
+    public const int EnemyLayer = 10;
 
     // the scene loaded last, and every object its builder made, active or not
     public static string Current;
@@ -273,7 +274,7 @@ public static class Scenes
         drop.drop = drop.usePhysic = true;
         drop.pointBegin = Obj("DropBegin", drop.gameObject, 0, -0.5f).transform;
         drop.pointEnd = Obj("DropEnd", drop.gameObject, 0, -4).transform;
-        drop.layerMask = 1 << PlayerLayer;
+        drop.layerMask = 1 << PlayerLayer | 1 << EnemyLayer;
         drop.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
         drop.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
 
@@ -286,9 +287,11 @@ public static class Scenes
         spider.scaleRope = 2;
         spider.rope = Obj("Rope", spider.gameObject).transform;
         spider.spider = Obj("Spider", spider.gameObject, 0, -1).transform;
-        spider.begin = Obj("SpiderBegin", spider.gameObject, -1, -4).transform;
-        spider.end = Obj("SpiderEnd", spider.gameObject, 1, -4).transform;
-        spider.layerMask = 1 << PlayerLayer;
+        // on even levels the spider waits for something to cross its line
+        spider.type = level % 2 == 0 ? SpiderType.DetectMove : SpiderType.Move;
+        spider.begin = Obj("SpiderBegin", spider.gameObject, -1, -4.2f).transform;
+        spider.end = Obj("SpiderEnd", spider.gameObject, 1, -4.2f).transform;
+        spider.layerMask = 1 << PlayerLayer | 1 << EnemyLayer;
 
         TrapSpikes spikes = Trap<TrapSpikes>("TrapSpikes", root, 5, 0.3f);
         spikes.IsMove = true;
@@ -300,7 +303,7 @@ public static class Scenes
         gun.prefixAnim = "TreeGun";
         gun.bullet = ((GameObject)Resources.Load("BulletTreeGun")).transform;
         gun.gunTip = Obj("GunTip", gun.gameObject, 0, 0.5f).transform;
-        gun.attackType = AttackType.PhysicBulletMultiDirection;
+        gun.attackType = (AttackType)(level % 3);
         gun.numberDirectionBullet = 3;
         gun.angle = 30;
         gun.speedBullet = 3;
@@ -352,6 +355,7 @@ public static class Scenes
         EnemyAI enemy = Add<EnemyAI>(name, parent, x, y);
         enemy.tag = Tags.ENEMY;
         GameObject go = enemy.gameObject;
+        go.layer = EnemyLayer;
         go.AddComponent<SkeletonAnimation>();
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<MeshRenderer>();

@@ -48,9 +48,7 @@ public class TrapTests
     [Fact]
     public void DetectingSpiderWaitsForThePlayer()
     {
-        Game.Load("MenuScene");
-        Host.Load("MainGameScene");
-        GameObject.Find("TrapSpider").GetComponent<TrapSpider>().type = SpiderType.DetectMove;
+        Game.Load("MainGameScene", 1, 2);
         Host.Wait(2);
         Assert.Equal(-1, Find("Spider").localPosition.y);
         Find("Songoku").position = new Vector3(3, 1);
