@@ -32,13 +32,14 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Scene.EnsureAll();
-            List<MonoBehaviour> scripts = Scene.Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<Component> live = Scene.Live().SelectMany(g => g.components).ToList();
+            List<MonoBehaviour> scripts = live.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in scripts.Where(m => m.live && !m.started))
             {
                 mb.started = true;
                 Scene.Send(mb, "Start");
             }
-            foreach (Rigidbody2D body in Scene.Live().SelectMany(g => g.components).OfType<Rigidbody2D>())
+            foreach (Rigidbody2D body in live.OfType<Rigidbody2D>())
                 body.Simulate(Time.deltaTime);
             foreach (MonoBehaviour mb in scripts.Where(m => m.live))
                 Scene.Send(mb, "Update");
