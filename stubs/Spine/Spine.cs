@@ -31,8 +31,6 @@ public class AnimationState
 
     public void SetAnimation(int trackIndex, string name, bool loop)
     {
-        // a new table each time, so copies of a prefab never share one
-        tracks = new Dictionary<int, string>(tracks);
         tracks[trackIndex] = name;
     }
 }

@@ -275,7 +275,7 @@ namespace UnityEngine
 
         internal static void Remap(object target, Dictionary<object, object> map)
         {
-            for (Type t = target.GetType(); t != typeof(Component); t = t.BaseType)
+            for (Type t = target.GetType(); t != null && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     f.SetValue(target, Map(f.GetValue(target), map));
         }
@@ -294,6 +294,13 @@ namespace UnityEngine
                     a.SetValue(Map(a.GetValue(i), map), i);
                 return a;
             }
+            if (value is IDictionary)
+            {
+                IDictionary table = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry e in (IDictionary)value)
+                    table[e.Key] = Map(e.Value, map);
+                return table;
+            }
             if (value is IList)
             {
                 IList list = (IList)Activator.CreateInstance(value.GetType());
@@ -301,10 +308,12 @@ namespace UnityEngine
                     list.Add(Map(o, map));
                 return list;
             }
-            // a plain object of the scripts (a skeleton, a state): each copy gets its own
-            if (value.GetType().Assembly == typeof(Object).Assembly)
-                return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
-            return value;
+            // a plain object of the scripts (a skeleton, a state): each copy gets its own, all the way down
+            if (value.GetType().Assembly != typeof(Object).Assembly)
+                return value;
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+            Remap(copy, map);
+            return copy;
         }
     }
 }
