@@ -218,10 +218,11 @@ public static class Scenes
         Leaderboards();
         Add<GameManager>("GameManager");
 
+        // the settings popup's root, with the confirm its Replay asks
         GameObject root = Obj("PopupRoot", ui);
         UIMainManager main = Add<UIMainManager>("UIMainManager");
         main.root = root;
-        PopupVictory victory = main.popupVictory = Add<PopupVictory>("PopupVictory", root);
+        PopupVictory victory = main.popupVictory = Add<PopupVictory>("PopupVictory", ui);
         victory.gameObject.SetActive(false);
         victory.effectList = Objs("Effect", 5, victory.gameObject, 1);
         victory.txtCoin = Add<UILabel>("VictoryCoin", victory.gameObject);
@@ -232,11 +233,11 @@ public static class Scenes
         victory.parentAnchor = victory.transform;
         victory.coinSpriteAnchor = Obj("CoinAnchor", victory.gameObject, 100, 0).transform;
 
-        PopupDefeat defeat = Add<PopupDefeat>("PopupDefeat", root);
+        PopupDefeat defeat = Add<PopupDefeat>("PopupDefeat", ui);
         defeat.txtCoin = Add<UILabel>("DefeatCoin", defeat.gameObject);
         defeat.panelButton = Obj("DefeatButtons", defeat.gameObject, 0, -1000).transform;
 
-        PopupFinishBoss boss = Add<PopupFinishBoss>("PopupFinishBoss", root);
+        PopupFinishBoss boss = Add<PopupFinishBoss>("PopupFinishBoss", ui);
         boss.buttonTouch = Obj("ReceiveButton", boss.gameObject, 0, -1000).transform;
         boss.stars = Objs("Star", 3, boss.gameObject, 50);
 

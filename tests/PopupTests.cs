@@ -9,7 +9,7 @@ public class PopupTests
     public void SettingsPausesTogglesSoundAndExitResumes()
     {
         Game.Load("MainGameScene");
-        Host.Click("PopupSettings", "Show");
+        Host.Click("UIMainManager", "ShowPopupSettings");
         Assert.Equal(0, Time.timeScale);
         Host.Wait(0.4f);
         Assert.Equal(0, Host.Find("PopupSettings").transform.localPosition.y);
@@ -25,6 +25,18 @@ public class PopupTests
         Assert.Equal(1, Time.timeScale);
         Host.Wait(0.4f);
         Assert.False(Game.Active("PopupRoot"));
+
+        // the pause works again, and the level's other popups still show
+        Host.Click("UIMainManager", "ShowPopupSettings");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Game.Active("PopupSettings"));
+        Host.Click("PopupSettings", "OnClickExit");
+        Host.Wait(0.4f);
+        Assert.True(Game.Active("PopupDefeat"));
+        Host.Click("UIMainManager", "ShowPopupVictory");
+        Host.Wait(6);
+        Assert.Equal(2, GameSharedPref.GetLevelInWorld(1));
+        Assert.Contains("Analytics: LevelPassed", Game.Output);
     }
 
     [Theory]

@@ -12,6 +12,13 @@ public class UIMainManager : SingletonGame<UIMainManager>
         popupVictory.Show();
     }
 
+    // the pause button: shows the settings popup's root, then pauses
+    public void ShowPopupSettings()
+    {
+        root.SetActive(true);
+        PopupSettings.Instance.Show();
+    }
+
     public void HideRoot()
     {
         root.SetActive(false);
