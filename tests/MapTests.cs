@@ -15,6 +15,12 @@ public class MapTests
         Assert.True(Game.Active("EffectBack"));
         Assert.Same(Host.Find("World2").transform, Host.Find("EffectBack").transform.parent);
         Assert.Equal(new[] { false, true, false }, new[] { Game.Active("Dot1"), Game.Active("Dot2"), Game.Active("Dot3") });
+
+        // a drag that ends between worlds comes to rest on the nearest
+        scroll.Drag(-500);
+        scroll.Press(false);
+        Assert.Equal(-1200, scroll.transform.localPosition.x);
+        Assert.Equal(new[] { false, false, true }, new[] { Game.Active("Dot1"), Game.Active("Dot2"), Game.Active("Dot3") });
     }
 
     [Fact]

@@ -48,6 +48,11 @@ public class UIScrollView : MonoBehaviour
             dragging = true;
             if (onDragStarted != null) onDragStarted();
         }
+        Move(delta);
+    }
+
+    void Move(float delta)
+    {
         Vector3 p = transform.localPosition;
         p.x += delta;
         transform.localPosition = p;
@@ -56,10 +61,20 @@ public class UIScrollView : MonoBehaviour
         panel.clipOffset = c;
     }
 
-    // host: the user presses (true) or releases (false)
+    // host: the user presses (true) or releases (false); let go, it comes to rest on the item
+    // of its content nearest to its centre
     public void Press(bool pressed)
     {
         dragging = false;
-        if (!pressed && onStoppedMoving != null) onStoppedMoving();
+        if (pressed) return;
+        float nearest = float.MaxValue;
+        foreach (Transform content in transform.children)
+            foreach (Transform item in content.children)
+            {
+                float d = content.localPosition.x + item.localPosition.x - panel.clipOffset.x;
+                if (Math.Abs(d) < Math.Abs(nearest)) nearest = d;
+            }
+        if (nearest != float.MaxValue) Move(-nearest);
+        if (onStoppedMoving != null) onStoppedMoving();
     }
 }
