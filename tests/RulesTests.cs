@@ -44,6 +44,12 @@ public class RulesTests
         Assert.Equal(7, GameSharedPref.GetLevelInWorld(1));
         Assert.Equal(2, GameSharedPref.GetMaxWorld());
         Assert.Equal(1, GameSharedPref.GetLevelInWorld(2));
+
+        // replaying level 7 keeps the progress of the worlds opened since
+        GameSharedPref.SetLevelInWorld(2, 4);
+        GameSharedPref.SetNextLevel(7);
+        Assert.Equal(2, GameSharedPref.GetMaxWorld());
+        Assert.Equal(4, GameSharedPref.GetLevelInWorld(2));
     }
 
     [Fact]

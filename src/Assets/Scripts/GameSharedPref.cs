@@ -171,7 +171,7 @@ public class GameSharedPref
         if (level >= GetLevelInWorld(GetCurrentWorld()))
         {
             int newLevel = level + 1;
-            if (newLevel > MAX_LEVEL)
+            if (newLevel > MAX_LEVEL && GetCurrentWorld() >= GetMaxWorld())
             {
                 SetMaxWorld(GetCurrentWorld() + 1);
             }
