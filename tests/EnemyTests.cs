@@ -29,6 +29,19 @@ public class EnemyTests
         Host.Wait(0.3f);
         Assert.Equal(-1, Direction(walker));
         Assert.Equal("walk", walker.GetComponent<SkeletonAnimation>().AnimationName);
+
+        // one that walks forever, once it meets the game controller, turns at the wall too
+        Host.Load("MainGameScene");
+        walker = Enemy("EnemyWalker");
+        walker.aiType = EnemyAIType.Walk_Forever;
+        Host.Wait(0.1f);
+        Assert.Equal(0, Direction(walker));
+        new GameObject("Controller").AddComponent<BoxCollider2D>().tag = Tags.GAME_CONTROLLER;
+        walker.transform.position = new Vector3(12, 0.5f);
+        Host.Click("EnemyWalker", "OnTriggerEnter2D", "Controller");
+        Assert.Equal(-1, Direction(walker));
+        Host.Wait(0.3f);
+        Assert.Equal(1, Direction(walker));
     }
 
     [Fact]

@@ -474,6 +474,7 @@ public class EnemyAI : EnemyBase
 
         isWalkForever = true;
         this.CheckDirection();
+        StartCoroutine(WalkForeverAI());
     }
 
     IEnumerator WalkingAI()
