@@ -57,6 +57,11 @@ public class PopupTests
         Game.Load("MainGameScene");
         Host.Click("PopupSettings", "Show");
         Host.Click("PopupSettings", "OnClickReplay");
+        // No, while paused, closes the confirm and its fade
+        Host.Click("PopupConfirm", "OnClickNo");
+        Host.Wait(0.4f);
+        Assert.False(Game.Active("ConfirmFade"));
+        Host.Click("PopupSettings", "OnClickReplay");
         Host.Wait(0.4f);
         Assert.Equal("Are you sure to restart level?", Game.Text("ConfirmMessage"));
         Assert.Equal(0, Host.Find("ConfirmPanel").transform.localPosition.y);

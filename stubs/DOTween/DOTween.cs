@@ -57,7 +57,7 @@ namespace DG.Tweening
                 if (t.alive && !t.nested && t.Dead())
                     t.alive = false; // target destroyed
                 if (t.alive && !t.nested && !t.paused)
-                    Run(t, () => t.Tick(dt));
+                    Run(t, () => t.Tick(t.unscaled ? Time.unscaledDeltaTime : dt));
             }
             list.RemoveAll(t => !t.alive || t.nested);
         }

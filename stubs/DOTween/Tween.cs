@@ -19,7 +19,7 @@ namespace DG.Tweening
         internal int loops = 1, done;
         internal LoopType loopType;
         internal AnimationCurve curve;
-        internal bool relative, paused, nested, started, alive = true;
+        internal bool relative, paused, nested, started, unscaled, alive = true;
         internal TweenCallback onStart, onStepComplete, onComplete;
 
         internal float Span
@@ -112,6 +112,13 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, AnimationCurve curve) where T : Tween
         {
             t.curve = curve;
+            return t;
+        }
+
+        // true: plays in unscaled time, also while paused
+        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
+        {
+            t.unscaled = isIndependentUpdate;
             return t;
         }
 

@@ -46,7 +46,7 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
         tweenPosition.PlayReverse();
 
         //wait for tween completed then deactive object
-        Sequence seq = DOTween.Sequence();
+        Sequence seq = DOTween.Sequence().SetUpdate(true);
 
         seq.AppendInterval(tweenPosition.duration)
            .AppendCallback(delegate ()
