@@ -15,17 +15,19 @@ public static class Host
     {
         Start();
         string line;
+        float seconds;
+        KeyCode key;
         while (running && (line = Console.ReadLine()) != null)
         {
             string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0)
                 continue;
-            if (w[0] == "wait" && w.Length == 2)
-                Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+            if (w[0] == "wait" && w.Length == 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                Wait(seconds);
             else if (w[0] == "click" && w.Length >= 3)
                 Click(w[1], w[2], w.Skip(3).ToArray());
-            else if (w[0] == "key" && w.Length == 2)
-                Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+            else if (w[0] == "key" && w.Length == 2 && Enum.TryParse(w[1], out key))
+                Key(key);
             else if (w[0] == "show")
                 Show(w.Length > 1 ? w[1] : null);
             else
@@ -92,6 +94,10 @@ public static class Host
             catch (TargetInvocationException e)
             {
                 Console.WriteLine("Exception in " + name + "." + method + ": " + e.InnerException.Message);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+            {
+                Console.WriteLine("bad argument for " + name + "." + method + ": " + e.Message);
             }
         }
         if (!called)

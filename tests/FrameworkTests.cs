@@ -21,11 +21,14 @@ public class FrameworkTests
         GameSharedPref.SetMaxCoinLevel(2, 5, 12);
         gps.PutHighestScore();
         gps.PutLevel(2, 3);
+        // a click with a mistyped number is reported and puts nothing
+        Host.Click("GPSManager", "PutLevel", "two", "3");
+        Assert.Contains("bad argument for GPSManager.PutLevel", Game.Output);
         gps.PutScore(3, "leaderboard_level");
         gps.ShowLeaderBoard("leaderboard_highest_score");
         gps.ShowAllLeaderBoard();
         Assert.Contains("Leaderboard screen leaderboard_highest_score: best 42", Game.Output);
-        Assert.Contains("  leaderboard_level best 5", Game.Output);
+        Assert.Contains("  leaderboard_level best 10", Game.Output);
     }
 
     [Fact]
@@ -60,11 +63,14 @@ public class FrameworkTests
     {
         Game.Load("MenuScene");
         SoundManager.Instance.SoundOff();
+        SoundManager.Instance.PlaySound("eat_coin");
+        Assert.DoesNotContain("Sound: eat_coin", Game.Output);
+        SoundManager.Instance.SoundOn();
+        SoundManager.Instance.PlaySound("eat_coin");
+        Assert.Contains("Sound: eat_coin", Game.Output);
+        // a name with no clip in Resources plays nothing
         SoundManager.Instance.PlaySound("jump");
         Assert.DoesNotContain("Sound: jump", Game.Output);
-        SoundManager.Instance.SoundOn();
-        SoundManager.Instance.PlaySound("jump");
-        Assert.Contains("Sound: jump", Game.Output);
 
         SoundManager.Instance.MusicOff();
         SoundManager.Instance.PlayMusic("play_music");

@@ -58,7 +58,7 @@ public class MainGameTests
         Assert.Equal(100 + 23, GameSharedPref.GetCoin());
         Assert.Equal(28, GameSharedPref.GetMaxCoinLevel(1, 1));
         Assert.Equal("Highest : 28", Game.Text("VictoryHighest"));
-        Assert.Contains("Leaderboard leaderboard_level: score 2", Game.Output);
+        Assert.Contains("Leaderboard leaderboard_level: score 1", Game.Output);
         Assert.Contains("Leaderboard leaderboard_highest_score: score 28", Game.Output);
         Assert.Contains("Analytics: LevelPassed Level Passed : 1-1 || Coin : 28", Game.Output);
     }

@@ -92,7 +92,7 @@ namespace Rooster
 
 #region Customize
 		public void PutLevel(int world, int level){
-			PutScore(world + level, LeaderBoards[0]);
+			PutScore((world - 1) * GameSharedPref.MAX_LEVEL + level, LeaderBoards[0]);
 		}
 		
 		public void PutHighestScore(){
