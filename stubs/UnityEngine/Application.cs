@@ -93,13 +93,19 @@ namespace UnityEngine
 
     public static class Resources
     {
-        private static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        private static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 
         // host only: the prefab leaves the scene and is served under the path
         public static void Register(string path, GameObject prefab)
         {
             MarkAsset(prefab);
             prefabs[path] = prefab;
+        }
+
+        // host only: an asset such as a sound clip, served under the path
+        public static void Register(string path, Object asset)
+        {
+            prefabs[path] = asset;
         }
 
         private static void MarkAsset(GameObject go)
@@ -111,7 +117,7 @@ namespace UnityEngine
 
         public static Object Load(string path)
         {
-            GameObject prefab;
+            Object prefab;
             return prefabs.TryGetValue(path, out prefab) ? prefab : null;
         }
     }

@@ -31,7 +31,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const float gravity = -9.81f;
+        public static Vector2 gravity = new Vector2(0f, -9.81f);
 
         // the nearest active box on the mask's layers that the segment crosses
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
@@ -75,7 +75,7 @@ namespace UnityEngine
         // falls under gravity and turns
         internal void Simulate(float dt)
         {
-            velocity.y += Physics2D.gravity * gravityScale * dt;
+            velocity.y += Physics2D.gravity.y * gravityScale * dt;
             transform.position += (Vector3)velocity * dt;
             if (angularVelocity != 0)
                 transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + angularVelocity * dt);

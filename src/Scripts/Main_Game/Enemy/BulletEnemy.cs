@@ -22,7 +22,7 @@ public class BulletEnemy : MonoBehaviour
     void Update()
     {
         if (cannon)
-            velocity.y += Physics2D.gravity * Time.deltaTime;
+            velocity.y += Physics2D.gravity.y * Time.deltaTime;
         transform.position += velocity * Time.deltaTime;
     }
 }

@@ -62,7 +62,7 @@ namespace Rooster
 		{
 			if (source == null)
 				source = gameObject.AddComponent<AudioSource>();
-			source.clip = new AudioClip { name = clip };
+			source.clip = Resources.Load(clip) as AudioClip;
 			source.loop = loop;
 			source.Play();
 		}
