@@ -95,16 +95,12 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
 
-        // host only: the prefab leaves the scene and is served under the path
-        public static void Register(string path, GameObject prefab)
-        {
-            MarkAsset(prefab);
-            prefabs[path] = prefab;
-        }
-
-        // host only: an asset such as a sound clip, served under the path
+        // host only: the asset (a prefab leaves the scene, a sound clip) is served under the path
         public static void Register(string path, Object asset)
         {
+            GameObject prefab = asset as GameObject;
+            if (prefab != null)
+                MarkAsset(prefab);
             prefabs[path] = asset;
         }
 
