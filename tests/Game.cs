@@ -24,11 +24,12 @@ public static class Game
             Scenes.Register();
         output = new StringWriter();
         Console.SetOut(output);
-        DOTween.KillAll(false);
         PlayerPrefs.DeleteAll();
         Social.localUser.authenticated = false;
         Time.timeScale = 1;
         Host.Load("MenuScene");
+        // also the tweens the old scene started in its last frame
+        DOTween.KillAll(false);
         Host.Wait(0.1f);
         GameSharedPref.SetCurrentLevel(world, level);
         GameSharedPref.SetCoin(coin);
