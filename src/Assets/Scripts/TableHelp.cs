@@ -9,7 +9,6 @@ public class TableHelp : MonoBase
     {
         if (col.CompareTag(Tags.PLAYER))
         {
-            TableHelp tableHelp = col.GetComponent<TableHelp>();
             PanelHelp.Instance.Show(message);
         }
     }

@@ -46,8 +46,7 @@ public class LevelManager : SingletonGame<LevelManager>
 	
 	public int MaxCoinLevel()
 	{
-		int max = Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time * 0.3f);
-		return max;
+		return Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time * 0.3f);
 	}
 
 	public int GetTimeRemaining()

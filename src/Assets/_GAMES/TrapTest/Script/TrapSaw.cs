@@ -19,8 +19,6 @@ public class TrapSaw : TrapBase
 	// Use this for initialization
 	void Start () 
 	{
-		float timeStart = this.timeStart;
-		
 		DOTween.Sequence()
 			.AppendInterval(timeStart)
 			.AppendCallback(() => {

@@ -27,9 +27,8 @@ public class TrapSawDrop : TrapBase
 			yield return new WaitForSeconds(0.05f);
 			RaycastHit2D hit = Physics2D.Linecast(pointBegin.position, pointEnd.position, layerMask);
 			Debug.DrawLine(pointBegin.position, pointEnd.position, Color.red);
-			bool cast = hit ? true : false;
 			
-			if(cast)
+			if(hit)
 				Action();
 		}		
 	}

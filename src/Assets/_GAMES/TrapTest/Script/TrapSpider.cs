@@ -66,9 +66,8 @@ public class TrapSpider : TrapBase {
 			yield return new WaitForSeconds(0.1f);
 			RaycastHit2D hit = Physics2D.Linecast(begin.position, end.position, layerMask);
 			Debug.DrawLine(begin.position, end.position, Color.red);
-			bool cast = hit ? true : false;
 			
-			if(cast)
+			if(hit)
 				Action();
 		}		
 	}
