@@ -131,7 +131,7 @@ public class ShopItem : MonoBase
         }
         else if (type == ShopItemType.Power)
         {
-            Transform icon = iconList[(int)GameSharedPref.GetPower() / 20 - 1].transform.parent;
+            Transform icon = iconList[GameSharedPref.GetPower() / 20 - 1].transform.parent;
             icon.GetChild(0).localScale = Vector3.zero;
 
             ShopManager.Instance.EffectPower(icon, delegate ()
@@ -188,7 +188,7 @@ public class ShopItem : MonoBase
         }
         else if (type == ShopItemType.Power)
         {
-            index = (int)GameSharedPref.GetPower() / 20;
+            index = GameSharedPref.GetPower() / 20;
 
             if (index == maxIndex)
             {
@@ -239,7 +239,7 @@ public class ShopItem : MonoBase
         }
         if (type == ShopItemType.Power)
         {
-            index = (int)GameSharedPref.GetPower() / 20;
+            index = GameSharedPref.GetPower() / 20;
 
             return ShopManager.Instance.GetSku(type, index);
         }
@@ -266,7 +266,7 @@ public class ShopItem : MonoBase
         }
         if (type == ShopItemType.Power)
         {
-            index = (int)GameSharedPref.GetPower() / 20;
+            index = GameSharedPref.GetPower() / 20;
 
             return ShopManager.Instance.GetBuyCoin(type, index);
         }
