@@ -98,7 +98,7 @@ namespace Rooster
 		public void PutHighestScore(){
 			int score = 0;
 			for(int i = 1; i <= 7; i++){
-				for(int j = 1; j <= 7; j++){
+				for(int j = 1; j <= GameSharedPref.MAX_LEVEL; j++){
 					score += GameSharedPref.GetMaxCoinLevel(i, j);
 				}
 			}

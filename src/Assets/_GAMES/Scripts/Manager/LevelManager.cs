@@ -46,7 +46,7 @@ public class LevelManager : SingletonGame<LevelManager>
 	
 	public int MaxCoinLevel()
 	{
-		return Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time * 0.3f);
+		return Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time * Constants.RATIO_COIN_BONUS);
 	}
 
 	public int GetTimeRemaining()

@@ -22,9 +22,9 @@ public class MenuManager : SingletonGame<MenuManager>
 			PlayerPrefs.DeleteAll();
 			
 		if(!GameSharedPref.IsFirst()) {
-			GameSharedPref.SetLife (2);
-            GameSharedPref.SetKame (2);
-            GameSharedPref.SetPower(40);
+			GameSharedPref.SetLife (GameSharedPref.MIN_LIFE);
+            GameSharedPref.SetKame (GameSharedPref.MIN_KAME);
+            GameSharedPref.SetPower(GameSharedPref.MIN_POWER);
 			GameSharedPref.SetCoin(100);
 			GameSharedPref.SetMaxWorld (1);
 			
