@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Job 14: the enemies of a level
+// The enemies of a level
 public class EnemyTests
 {
     private static EnemyAI Enemy(string name)

@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Job 15 (leaderboards and achievements) and the framework the jobs rest on
+// Leaderboards and achievements, and the framework the game rests on
 public class FrameworkTests
 {
     [Fact]

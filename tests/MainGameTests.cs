@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 (start), 7 (victory), 8 (defeat) and 9 (finish boss)
+// Main game start, victory, defeat and finish boss
 public class MainGameTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 4: the map
+// The map
 public class MapTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 (loading) and 3 (menu)
+// Loading screen and menu
 public class MenuTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 (settings), 11 (confirm popup) and 12 (help sign)
+// Settings, the confirm popup and the help sign
 public class PopupTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1 (saved progress) and job 16 (utils)
+// Saved progress and utils
 public class RulesTests
 {
     [Fact]

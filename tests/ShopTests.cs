@@ -2,7 +2,7 @@ using Rooster;
 using UnityEngine;
 using Xunit;
 
-// Job 5: the shop
+// The shop
 public class ShopTests
 {
     private static void Buy(string item)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 13: the traps of a level
+// The traps of a level
 public class TrapTests
 {
     private static Transform Find(string name)
