@@ -93,7 +93,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
         // host only: the asset (a prefab leaves the scene, a sound clip) is served under the path
         public static void Register(string path, Object asset)
@@ -101,7 +101,7 @@ namespace UnityEngine
             GameObject prefab = asset as GameObject;
             if (prefab != null)
                 MarkAsset(prefab);
-            prefabs[path] = asset;
+            assets[path] = asset;
         }
 
         private static void MarkAsset(GameObject go)
@@ -113,8 +113,8 @@ namespace UnityEngine
 
         public static Object Load(string path)
         {
-            Object prefab;
-            return prefabs.TryGetValue(path, out prefab) ? prefab : null;
+            Object asset;
+            return assets.TryGetValue(path, out asset) ? asset : null;
         }
     }
 
