@@ -29,7 +29,7 @@ public static class Scenes
             Prefab(effect).AddComponent<Explosion>().gameObject.AddComponent<tk2dSpriteAnimator>();
         Prefab("BulletEnemy").AddComponent<BulletEnemy>();
         Prefab("BulletTreeGun").AddComponent<BulletTreeGun>();
-        foreach (string clip in new[] { "button_click", "menu_music", "play_music", "victory", "defeat", "eat_coin", "enemy_die", "explosion_single" })
+        foreach (string clip in new[] { "button_click", Constants.MENU_MUSIC, Constants.MAIN_MUSIC, "victory", "defeat", "eat_coin", "enemy_die", "explosion_single" })
             Resources.Register(clip, new AudioClip { name = clip });
         for (int world = 1; world <= GameSharedPref.MAX_WORLD; world++)
             for (int level = 1; level <= GameSharedPref.MAX_LEVEL; level++)
